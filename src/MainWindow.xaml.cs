@@ -263,7 +263,13 @@ namespace PCdownload
             if (File.Exists(path + "YJGsetup.exe"))
                 File.Delete(path + "YJGsetup.exe");
 
-            DownloadFile("http://offlinepackage.example/zip/YJGsetup.exe", path+"YJGsetup.exe");
+            if (isfast)
+            {
+                if (!XlstartDownload(path + "YJGsetup.exe", "http://offlinepackage.example/zip/YJGsetup.exe", true))
+                    return;
+            }
+            else
+                DownloadFile("http://offlinepackage.example/zip/YJGsetup.exe", path+"YJGsetup.exe");
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 Process.Start(path + "YJGsetup.exe");
