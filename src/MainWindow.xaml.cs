@@ -73,6 +73,7 @@ namespace PCdownload
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            p.BeginErrorReadLine();
             p.StandardInput.AutoFlush = true;
             p.StandardInput.WriteLine(command);
             p.StandardInput.WriteLine("exit");
@@ -163,7 +164,7 @@ namespace PCdownload
                 {
                     httpWebRequest.Abort();
                 }
-                System.Windows.Application.Current.Shutdown();
+                Dispatcher.BeginInvoke(new Action(() => System.Windows.Application.Current.Shutdown()));
             }
 
             return returnValue;
@@ -189,8 +190,16 @@ namespace PCdownload
             if (File.Exists(path + "YJGsetup.exe"))
                 File.Delete(path + "YJGsetup.exe");
 
-            DownloadFile("http://offlinepackage.example/zip/QUAROTRODesigner.zip", path + "QUAROTRODesigner.zip");
-            newUnZip(path + "QUAROTRODesigner.zip", System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "/");
+            if (!DownloadFile("http://offlinepackage.example/zip/QUAROTRODesigner.zip", path + "QUAROTRODesigner.zip"))
+                return;
+            bool unZipOk = true;
+            newUnZip(path + "QUAROTRODesigner.zip", System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "/", null, null, () => unZipOk = false);
+            if (!unZipOk)
+            {
+                System.Windows.MessageBox.Show("解压失败，请重新下载");
+                Dispatcher.BeginInvoke(new Action(() => System.Windows.Application.Current.Shutdown()));
+                return;
+            }
 
             Dispatcher.BeginInvoke(new Action(() =>
             {
@@ -268,8 +277,8 @@ namespace PCdownload
                 if (!XlstartDownload(path + "YJGsetup.exe", "http://offlinepackage.example/zip/YJGsetup.exe", true))
                     return;
             }
-            else
-                DownloadFile("http://offlinepackage.example/zip/YJGsetup.exe", path+"YJGsetup.exe");
+            else if (!DownloadFile("http://offlinepackage.example/zip/YJGsetup.exe", path+"YJGsetup.exe"))
+                return;
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 Process.Start(path + "YJGsetup.exe");
@@ -300,6 +309,7 @@ namespace PCdownload
            
             
                 int nTaskID = 0;
+                bool returnValue = true;
                 // 添加下载任务
                 int nRet = thunder.XLURLDownloadToFile(Path, URL, "", ref nTaskID);
 
@@ -346,6 +356,7 @@ namespace PCdownload
                     else if (12 == taskStatus)
                     {
                         System.Windows.Forms.MessageBox.Show("高速下载失败，请使用普通下载");
+                        returnValue = false;
                         break;
                     }
 
@@ -359,7 +370,7 @@ namespace PCdownload
 
                 
 
-                return true;
+                return returnValue;
 
         }
 
@@ -381,7 +392,7 @@ namespace PCdownload
 
                 if (string.IsNullOrEmpty(unZipPath))
                 {
-                    unZipPath = zipPath.Replace(Path.GetFileName(zipPath), Path.GetFileNameWithoutExtension(zipPath));
+                    unZipPath = zipPath.Replace(Path.GetFileName(zipPath), Path.GetFileNameWithoutExtension(zipPath)) + "/";
                 }
 
                 if (unZipPath.EndsWith("/"))
@@ -394,7 +405,7 @@ namespace PCdownload
 
                 FileInfo fileInfo = new FileInfo(zipPath);
 
-                using (ZipInputStream gZipFile = new ZipInputStream(fileInfo.OpenRead()))
+                using (ZipInputStream gZipFile = new ZipInputStream(fileInfo.Open(FileMode.Open, FileAccess.Read, FileShare.Read | FileShare.Delete)))
                 {
                     try
                     {
@@ -402,6 +413,8 @@ namespace PCdownload
                         while ((fileNode = gZipFile.GetNextEntry()) != null)
                         {
                             string filePath = $"{unZipPath}{fileNode.Name}";
+                            if (!Path.GetFullPath(filePath).StartsWith(Path.GetFullPath(unZipPath)))
+                                continue;
 
                             if (fileNode.IsDirectory)
                             {
@@ -412,6 +425,7 @@ namespace PCdownload
                             }
                             else if (fileNode.IsFile)
                             {
+                                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
                                 using (FileStream destStream = File.Create(filePath))
                                 {
                                     int size = 2048;
