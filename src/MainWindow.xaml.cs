@@ -48,12 +48,12 @@ namespace PCdownload
         private void KillProcessExists()
         {
             Process prc = Process.GetCurrentProcess();
-            Process[] Prcesses = Process.GetProcessesByName(prc.ProcessName);
-            foreach (Process prcess in Prcesses)
+            Process[] processes = Process.GetProcessesByName(prc.ProcessName);
+            foreach (Process process in processes)
             {
-                if (prcess.Id != prc.Id)
+                if (process.Id != prc.Id)
                 {
-                    prcess.Kill();
+                    process.Kill();
                 }
             }
         }
@@ -405,12 +405,12 @@ namespace PCdownload
 
                 FileInfo fileInfo = new FileInfo(zipPath);
 
-                using (ZipInputStream gZipFile = new ZipInputStream(fileInfo.Open(FileMode.Open, FileAccess.Read, FileShare.Read | FileShare.Delete)))
+                using (ZipInputStream zipStream = new ZipInputStream(fileInfo.Open(FileMode.Open, FileAccess.Read, FileShare.Read | FileShare.Delete)))
                 {
                     try
                     {
                         ZipEntry fileNode;
-                        while ((fileNode = gZipFile.GetNextEntry()) != null)
+                        while ((fileNode = zipStream.GetNextEntry()) != null)
                         {
                             string filePath = $"{unZipPath}{fileNode.Name}";
                             if (!Path.GetFullPath(filePath).StartsWith(Path.GetFullPath(unZipPath)))
@@ -432,7 +432,7 @@ namespace PCdownload
                                     byte[] data = new byte[2048];
                                     try
                                     {
-                                        while ((size = gZipFile.Read(data, 0, data.Length)) > 0)
+                                        while ((size = zipStream.Read(data, 0, data.Length)) > 0)
                                         {
                                             destStream.Write(data, 0, size);
                                         }
