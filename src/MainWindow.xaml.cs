@@ -11,7 +11,6 @@ using WshShell = IWshRuntimeLibrary.WshShell;
 using IWshShortcut = IWshRuntimeLibrary.IWshShortcut;
 using System.Diagnostics;
 using System.Threading;
-using UserControl = System.Windows.Controls.UserControl;
 
 namespace PCdownload
 {
@@ -129,7 +128,7 @@ namespace PCdownload
                 totalDownloadedByte = 0;
 
                 byte[] by = new byte[1024];
-                int osize = responseStream.Read(by, 0, (int)by.Length);
+                int osize = responseStream.Read(by, 0, by.Length);
                 total = httpWebResponse.ContentLength;
                 ThreadStart a = TimeCheck;//计时器
                 Thread thread = new Thread(a);
@@ -137,9 +136,9 @@ namespace PCdownload
                 thread.Start();
                 while (osize > 0)
                 {
-                    totalDownloadedByte = (int)osize + totalDownloadedByte;
-                    fileStream.Write(by, 0, (int)osize);
-                    osize = responseStream.Read(by, 0, (int)by.Length);
+                    totalDownloadedByte = osize + totalDownloadedByte;
+                    fileStream.Write(by, 0, osize);
+                    osize = responseStream.Read(by, 0, by.Length);
 
 
                     Dispatcher.BeginInvoke(new Action(() =>
@@ -211,7 +210,6 @@ namespace PCdownload
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 CreateShortcutOnDesktop("门店宝", System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "/QUAROTRODesigner/QUAROTRO.exe");
-                string desktop = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);//桌面的路径
                 Process.Start(System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + @"\门店宝.lnk");
                 System.Windows.Application.Current.Shutdown();
                 
@@ -429,7 +427,7 @@ namespace PCdownload
                                 using (FileStream destStream = File.Create(filePath))
                                 {
                                     int size = 2048;
-                                    byte[] data = new byte[2048];
+                                    byte[] data = new byte[size];
                                     try
                                     {
                                         while ((size = zipStream.Read(data, 0, data.Length)) > 0)
@@ -483,16 +481,14 @@ namespace PCdownload
         //计时器
         private void TimeCheck()
         {
-            Action a = null;
             starttime = DateTime.Now;
             while (true)
             {
                 if (total != 0 && totalDownloadedByte != 0)
                 {
-                    Dispatcher.BeginInvoke(a = new Action(() =>
+                    Dispatcher.BeginInvoke(new Action(() =>
                     {
                         Timelabel.Content = "下载速度:" + (totalDownloadedByte - TimeDownload) / 1024 + "kb/s   ";
-                        int usingtime = (int)(DateTime.Now - starttime).TotalSeconds;
                         Timelabel.Content += "剩余时间 " + (int)(((total - totalDownloadedByte) / (totalDownloadedByte / (DateTime.Now - starttime).TotalSeconds)) / 3600) + ":" + (int)(((total - totalDownloadedByte) / (totalDownloadedByte / (DateTime.Now - starttime).TotalSeconds)) / 60 % 60) + ":" + (int)(((total - totalDownloadedByte) / (totalDownloadedByte / (DateTime.Now - starttime).TotalSeconds)) % 60);
                         TimeDownload = totalDownloadedByte;
                     }));
@@ -632,7 +628,6 @@ namespace PCdownload
 
         private void OpenBtn_Click(object sender, RoutedEventArgs e)
         {
-            string desktop = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);//桌面的路径
             Process.Start(System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + @"\门店宝(公测版).lnk");
             System.Windows.Application.Current.Shutdown();
         }
