@@ -517,7 +517,7 @@ namespace PCdownload
             shortcut.Save();//保存快捷方式
         }
 
-        //一、在桌面上创建快捷方式
+        //在桌面上创建快捷方式
         public static void CreateShortcutOnDesktop(string shortcutName, string targetPath,
         string description = null, string iconLocation = null)
         {
